@@ -1,0 +1,9 @@
+using WelteTix.Utils;
+
+
+namespace WelteTix.Commands
+{
+    public class OpenLink
+    {
+    }
+}  
