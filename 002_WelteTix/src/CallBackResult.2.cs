@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using WelteTix.Settings;
-using WelteTix.TranslationEngines;
 using WelteTix.Forms;
 
 

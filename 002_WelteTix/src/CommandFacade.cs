@@ -74,7 +74,7 @@ namespace WelteTix
                 break;
                 case "convertweight":
                 {
-					command = new Commands.ConvertWeight();
+					command = new Commands.Convert.ConvertWeight();
 				}
                 break;
                 case "skype":

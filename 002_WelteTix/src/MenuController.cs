@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Mellanix;
 using WelteTix.Commands;
 using WelteTix.Commands.Convert.Currency;
 using WelteTix.Commands.Updaters;
 using WelteTix.Forms;
 using WelteTix.Menu;
-using WelteTix.Resources;
 using WelteTix.Settings;
 using AlvoNex.Theme;
 

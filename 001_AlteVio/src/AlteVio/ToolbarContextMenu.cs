@@ -177,7 +177,7 @@ namespace AlteVio
                 res.Text = MenuController.Configuration.Enabled.ToString();
                 _delegate(res);
 
-                var hotKey = new Shortcut.HotKey { Enabled = MenuController.Configuration.ShortcutEnabled, SpecialKey = MenuController.Configuration.ShortcutSpecialKey, LetterKey = MenuController.Configuration.ShortcutLetterKey };
+                var hotKey = new WelteTix.Shortcut.HotKey { Enabled = MenuController.Configuration.ShortcutEnabled, SpecialKey = MenuController.Configuration.ShortcutSpecialKey, LetterKey = MenuController.Configuration.ShortcutLetterKey };
                 var hotKeyTxt = hotKey.Serialize();
 
                 CallBackResult res1 = new CallBackResult();

@@ -2,7 +2,6 @@ using WelteTix.Commands.Convert;
 using WelteTix.Commands.Convert.Attributes;
 using WelteTix.Commands.Convert.Currency;
 using WelteTix.Commands.Convert.Interfaces;
-using WelteTix.Commands.Convert.Temperatures;
 using WelteTix.Settings;
 
 namespace WelteTix.Commands
@@ -24,6 +23,12 @@ namespace WelteTix.Commands
         }
 
         private static CommandItem _LastCommandData;
+
+        public enum CallBackCodes
+        {
+            UpdateSubMenuTitles = 1,
+            ShowMinuteTooltip = 12
+        }
 
         protected override void InitializeValues()
         {

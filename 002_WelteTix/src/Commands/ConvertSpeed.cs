@@ -6,7 +6,7 @@ using WelteTix.Commands.Convert.Interfaces;
 namespace WelteTix.Commands
 {
     [ConvertCommand(Name = "Speed", Command = "ConvertSpeed")]
-    public class ConvertSpeed : Convert.ConvertBase, INorvotosCommand, IConvertCommand
+    public class ConvertSpeed : Convert.ConvertBase, IMellanixCommand, IConvertCommand
     {
         public ConvertSpeed()
         {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using WelteTix.Helpers;
-using WelteTix.ProgramSettings;
 using WelteTix.Commands.Convert;
 using WelteTix.Commands.Convert.Attributes;
 

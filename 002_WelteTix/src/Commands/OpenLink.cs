@@ -1,4 +1,3 @@
-using WelteTix.Utils;
 
 
 namespace WelteTix.Commands

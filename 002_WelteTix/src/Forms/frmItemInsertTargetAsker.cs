@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Hyperwords.Properties;
-using HyperwordsDataModel;
 
 namespace WelteTix.Forms
 {

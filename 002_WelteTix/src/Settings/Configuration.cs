@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using WelteTix.Utils;
 using WelteTix.Shortcut;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;

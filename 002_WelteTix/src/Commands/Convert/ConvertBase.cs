@@ -9,7 +9,7 @@ namespace WelteTix.Commands.Convert
     /// <summary>
     /// Base class to implements all convert functionalities
     /// </summary>
-    public abstract class ConvertBase
+    public abstract partial class ConvertBase
     {
         /// <summary>
         /// Called from the base constructor, so it runs before the derived constructor body.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using WelteTix.Settings;
 using System.Reflection;
-using Mellanix;
 using WelteTix.Commands.Convert.Interfaces;
 using WelteTix.Commands.Convert.Attributes;
 

@@ -1,0 +1,7 @@
+namespace WelteTix
+{
+    public static class Base
+    {
+        public const string PROGRAM_VERSION = GlobalVersion.ProductVersion;
+    }
+}
