@@ -70,12 +70,12 @@ namespace WelteTix.Commands
                 Configuration conf = confReader.LoadConfiguration(sm);
                 List<ToolStripMenuItem> list = new List<ToolStripMenuItem>();
 
-                NorvotoMenuItem menu_item;
+                HyperwordMenuItem menu_item;
                 // Each configured command becomes one menu item, in server order; the caller
                 // receives the list of items instead of a CallBackResult.
                 foreach (CommandItem ci in conf.Menu.Nodes)
                 {
-                    menu_item = new NorvotoMenuItem();
+                    menu_item = new HyperwordMenuItem();
                     menu_item.Build(ci);
 
                     list.Add(menu_item);

@@ -19,7 +19,7 @@ namespace WelteTix.Settings
         private string _shortcut;
         private int _icon_id;
         [NonSerialized]
-        private NorvotoMenuItem _CurrentMenuItem;
+        private HyperwordMenuItem _CurrentMenuItem;
         private bool _show_default = true;
         private Dictionary<string, string> _command_params = new Dictionary<string, string>();
         private Dictionary<string, ItemUrl> _urls = new Dictionary<string, ItemUrl>();
@@ -160,7 +160,7 @@ namespace WelteTix.Settings
             }
         }
 
-        public NorvotoMenuItem CurrentMenuItem
+        public HyperwordMenuItem CurrentMenuItem
         {
             get
             {
@@ -180,7 +180,7 @@ namespace WelteTix.Settings
             if (this.Label == "-")
                 return null;
 
-            NorvotoMenuItem menuItem = new NorvotoMenuItem();
+            HyperwordMenuItem menuItem = new HyperwordMenuItem();
             menuItem.Build(this);
             _CurrentMenuItem = menuItem;
             List<object> items = new List<object>();

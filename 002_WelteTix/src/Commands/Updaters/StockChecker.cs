@@ -13,7 +13,7 @@ namespace WelteTix.Commands.Updaters
             _checkerThread.Priority = ThreadPriority.BelowNormal;
         }
 
-        public void Run(string infopaneid, string value, NorvotoMenuItem menuItem)
+        public void Run(string infopaneid, string value, HyperwordMenuItem menuItem)
         {
             var task = new StockCheckerThread(infopaneid, value, menuItem);
             _checkerThread.Start(task);

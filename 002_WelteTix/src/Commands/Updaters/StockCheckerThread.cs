@@ -8,9 +8,9 @@ namespace WelteTix.Commands.Updaters
     {
         private string _infopaneid;
         private string _value;
-        private NorvotoMenuItem _menuItem;
+        private HyperwordMenuItem _menuItem;
 
-        public StockCheckerThread(string infopaneid, string value, NorvotoMenuItem menuItem)
+        public StockCheckerThread(string infopaneid, string value, HyperwordMenuItem menuItem)
         {
             this._infopaneid = infopaneid;
             this._value = value;
