@@ -1,0 +1,160 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AlvoNex;
+using WelteTix;
+using WelteTix.Settings;
+using Xunit;
+
+namespace AlteVio.Tests
+{
+    /// <summary>
+    /// The start as Main joins it: one controller on a UI thread of its own. config.hw goes to a
+    /// new data folder (Mono's XDG_DATA_HOME).
+    /// </summary>
+    public class StartTests
+    {
+        static readonly string Shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.json");
+        static readonly Control Ui;
+        static Controller controller;
+
+        static StartTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+            ManualResetEvent ready = new ManualResetEvent(false);
+            string shipped = Shipped;
+            Control ui = null;
+            Controller started = null;
+            Thread thread = new Thread(() =>
+            {
+                ui = new Control();
+                ui.CreateControl();
+                started = new Controller();
+                started.Start(shipped);
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            Ui = ui;
+            controller = started;
+        }
+
+        /// <summary>
+        /// Runs on the UI thread with the shipped menu and the menu closed, then lets it work.
+        /// </summary>
+        static void OnUi(Action action)
+        {
+            Ui.Invoke((MethodInvoker)delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    form.Hide();
+                }
+                MenuController.BuildMenu(Controller.LoadConfiguration(Shipped));
+                action();
+            });
+            Thread.Sleep(1000);
+        }
+
+        static bool MenuShown()
+        {
+            return (bool)Ui.Invoke((Func<bool>)(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MainForm" && f.Visible)));
+        }
+
+        static void Send(Enum code, string text)
+        {
+            controller.OnCallBack(new CallBackResult { Code = Convert.ToInt32(code), Text = text });
+        }
+
+        [Fact]
+        public void ConfigurationComesFromShippedMenuThenFromConfigHw()
+        {
+            Configuration first = Controller.LoadConfiguration(Shipped);
+            Assert.Contains(first.Menu.Nodes, n => n.Label == "Convert");
+            Assert.Equal("www.google.de", first.Googleurls["DE"]);
+
+            first.GoogleLocale = "DE";
+            first.Menu.Nodes.RemoveAt(0);
+            first.SaveSettings();
+            Configuration saved = Controller.LoadConfiguration(Shipped);
+            Assert.Equal("DE", saved.GoogleLocale);
+            Assert.DoesNotContain(saved.Menu.Nodes, n => n.Label == "Convert");
+
+            saved.LastProgramVersion = new Version(1, 0);
+            using (Stream stream = File.Create(AppDataFolder.Path + "config.hw"))
+            {
+                Stream s = stream;
+                saved.SerializeConfig(ref s);
+            }
+            Configuration updated = Controller.LoadConfiguration(Shipped);
+            Assert.Equal("DE", updated.GoogleLocale);
+            Assert.Contains(updated.Menu.Nodes, n => n.Label == "Convert");
+        }
+
+        [Fact]
+        public void InsertTextLeavesTextAndResultOnClipboard()
+        {
+            OnUi(() => Send(EventCode.OpenSearchResults, "12 kg"));
+
+            Send(ResultCodes.InsertText, " (26.4554714621853 Pounds)");
+            Thread.Sleep(500);
+
+            Assert.Equal("12 kg (26.4554714621853 Pounds)", Ui.Invoke((Func<string>)Clipboard.GetText));
+        }
+
+        [Fact]
+        public void CopyToClipboardFromShippedMenu()
+        {
+            OnUi(() =>
+            {
+                Clipboard.SetText("other");
+                Send(EventCode.OpenSearchResults, "12 kg");
+                CommandItem copy = MenuController.Configuration.Menu.Nodes.First(n => n.Label == "Copy");
+                copy.CurrentMenuItem.ShowDropDown();
+                copy.Childs.First(c => c.Command_function.EndsWith("to Clipboard")).CurrentMenuItem.PerformClick();
+            });
+
+            Assert.Equal("12 kg", Ui.Invoke((Func<string>)Clipboard.GetText));
+        }
+
+        [Fact]
+        public void WatcherFollowsUpdateMode()
+        {
+            OnUi(() =>
+            {
+                Send(EventCode.UpdateMode, "False");
+                Clipboard.SetText("12 kg");
+            });
+            Assert.False(MenuShown());
+
+            OnUi(() =>
+            {
+                Send(EventCode.UpdateMode, "True");
+                Clipboard.SetText("13 kg");
+            });
+            Assert.True(MenuShown());
+        }
+
+        [Fact]
+        public void OpenSearchResultsWithEmptyTextDoesNothing()
+        {
+            OnUi(() => Send(EventCode.OpenSearchResults, " "));
+
+            Assert.False(MenuShown());
+        }
+
+        [Fact]
+        public void ResizedToolbarShowsExpiryNotice()
+        {
+            HyperToolbar toolbar = new HyperToolbar();
+
+            toolbar.Size = new System.Drawing.Size(200, 30);
+
+            Assert.Equal("Beta Expired", toolbar.Controls.Find("txt", true).Single().Text);
+        }
+    }
+}
