@@ -34,8 +34,8 @@ namespace AlteVio
                 band.StartPosition = FormStartPosition.Manual;
                 band.Size = new Size(200, 30);
                 band.Location = new Point(Screen.PrimaryScreen.WorkingArea.Right - band.Width, Screen.PrimaryScreen.WorkingArea.Top);
-                band.Controls.Add(toolbar);
                 band.Show();
+                band.Controls.Add(toolbar);
             }
 
             Application.Run();
