@@ -210,7 +210,7 @@ namespace WelteTix
 
         private static string ReplaceGoogleUrl(String url)
         {
-            if (!string.IsNullOrEmpty(MenuController.Configuration.GoogleLocale))
+            if (string.IsNullOrEmpty(MenuController.Configuration.GoogleLocale))
             {
                 /* Find Out Which Google To ISSUE */
                 string CurrentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
