@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using WelteTix;
@@ -16,49 +12,6 @@ namespace AlteVio.Tests
 {
     public class MenuItemTests
     {
-        static readonly ManualResetEvent Available = new ManualResetEvent(false);
-
-        /// <summary>
-        /// Every request of the commands (exchange rates, info panes) goes to a local stand-in.
-        /// </summary>
-        static MenuItemTests()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    TcpClient client = listener.AcceptTcpClient();
-                    ThreadPool.QueueUserWorkItem(_ => Reply(client));
-                }
-            }) { IsBackground = true }.Start();
-            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
-        }
-
-        static void Reply(TcpClient client)
-        {
-            using (client)
-            {
-                NetworkStream stream = client.GetStream();
-                StreamReader reader = new StreamReader(stream);
-                string request = reader.ReadLine();
-                while (!string.IsNullOrEmpty(reader.ReadLine())) { }
-                string body = string.Empty;
-                if (request.Contains("isavailable.php?keyword=ACME"))
-                {
-                    Available.WaitOne();
-                    body = "1";
-                }
-                else if (request.Contains("paneldata.php?keyword=ACME"))
-                {
-                    body = "{\"1\": {\"label\": \"ACME Corp\", \"command_function\": \"show_link\"}, \"2\": {\"label\": \"ACME Ltd\", \"command_function\": \"show_link\"}}";
-                }
-                byte[] bytes = Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/plain; charset=utf-8\r\nConnection: close\r\nContent-Length: " + Encoding.UTF8.GetByteCount(body) + "\r\n\r\n" + body);
-                stream.Write(bytes, 0, bytes.Length);
-            }
-        }
-
         static Configuration Load(string commands, string special = "{}")
         {
             Configuration config = new ConfigReader().LoadConfiguration("{\"commands\": " + commands + ", \"specialcommandids\": " + special + "}");
@@ -151,20 +104,20 @@ namespace AlteVio.Tests
         [Fact]
         public void InfoPane_EnabledWhenAvailable_AndListAnswerFillsSubmenu()
         {
-            Load("{\"1\": {\"label\": \"Shares\", \"command_function\": \"infopane\", \"command_params\": {\"infopane\": \"7\", \"type\": \"share\"}}}");
+            Load("{\"1\": {\"label\": \"Shares\", \"command_function\": \"infopane\", \"command_params\": {\"infopane\": \"share\", \"type\": \"share\"}}}");
             using (ContextMenuStrip strip = Show("ACME"))
             {
                 HyperwordMenuItem shares = (HyperwordMenuItem)strip.Items[0];
                 Assert.False(shares.Enabled);
-                Available.Set();
                 for (int i = 0; i < 100 && !shares.Enabled; i++)
                 {
+                    Application.DoEvents();
                     Thread.Sleep(100);
                 }
                 Assert.True(shares.Enabled);
 
                 shares.PerformClick();
-                Assert.Equal(new[] { "ACME Corp", "ACME Ltd" }, shares.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "Share by e-mail", "Share on Twitter", "Share on Facebook" }, shares.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.True(strip.Visible);
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AlvoNex;
@@ -14,33 +15,51 @@ namespace AlteVio.Tests
     /// The start as Main joins it: one controller on a UI thread of its own. config.hw goes to a
     /// new data folder (Mono's XDG_DATA_HOME).
     /// </summary>
-    public class StartTests
+    public class StartTests : IClassFixture<StartTests.Program>
     {
         static readonly string Shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.json");
-        static readonly Control Ui;
+        static Control Ui;
         static Controller controller;
 
-        static StartTests()
+        public class Program : IDisposable
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
-            ManualResetEvent ready = new ManualResetEvent(false);
-            string shipped = Shipped;
-            Control ui = null;
-            Controller started = null;
-            Thread thread = new Thread(() =>
+            public Program()
             {
-                ui = new Control();
-                ui.CreateControl();
-                started = new Controller();
-                started.Start(shipped);
-                ready.Set();
-                Application.Run();
-            });
-            thread.IsBackground = true;
-            thread.Start();
-            ready.WaitOne();
-            Ui = ui;
-            controller = started;
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+                ManualResetEvent ready = new ManualResetEvent(false);
+                Thread thread = new Thread(() =>
+                {
+                    Ui = new Control();
+                    Ui.CreateControl();
+                    controller = new Controller();
+                    controller.Start(Shipped);
+                    ready.Set();
+                    Application.Run();
+                });
+                thread.IsBackground = true;
+                thread.Start();
+                ready.WaitOne();
+            }
+
+            /// <summary>
+            /// Ends the UI thread and detaches its forms from MenuController, whose events the
+            /// other tests raise from their own threads.
+            /// </summary>
+            public void Dispose()
+            {
+                Ui.Invoke((MethodInvoker)delegate
+                {
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        form.Hide();
+                    }
+                    Application.ExitThread();
+                });
+                foreach (string name in new[] { "_callBack", "_hideFormNeeded", "_bringToTopNeeded" })
+                {
+                    typeof(MenuController).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                }
+            }
         }
 
         /// <summary>
