@@ -34,12 +34,11 @@ namespace AlteVio.Tests
 
         static string LastOpened(int before)
         {
-            string log = Environment.GetEnvironmentVariable("XDG_OPEN_LOG");
-            for (int i = 0; i < 50 && File.ReadAllLines(log).Length == before; i++)
+            for (int i = 0; i < 50 && Opened() == before; i++)
             {
                 Thread.Sleep(100);
             }
-            return File.ReadAllLines(log).Last();
+            return File.ReadAllLines(Environment.GetEnvironmentVariable("XDG_OPEN_LOG")).Last();
         }
 
         static int Opened()

@@ -42,23 +42,28 @@ namespace AlteVio.Tests
             }
 
             /// <summary>
-            /// Ends the UI thread and detaches its forms from MenuController, whose events the
-            /// other tests raise from their own threads.
+            /// Turns the watcher off and detaches the UI thread's forms from MenuController, whose
+            /// events the other tests raise from their own threads.
             /// </summary>
             public void Dispose()
             {
                 Ui.Invoke((MethodInvoker)delegate
                 {
-                    foreach (Form form in Application.OpenForms)
-                    {
-                        form.Hide();
-                    }
-                    Application.ExitThread();
+                    HideOwnForms();
+                    Send(EventCode.UpdateMode, "False");
                 });
                 foreach (string name in new[] { "_callBack", "_hideFormNeeded", "_bringToTopNeeded" })
                 {
                     typeof(MenuController).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 }
+            }
+        }
+
+        static void HideOwnForms()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray())
+            {
+                form.Hide();
             }
         }
 
@@ -69,10 +74,7 @@ namespace AlteVio.Tests
         {
             Ui.Invoke((MethodInvoker)delegate
             {
-                foreach (Form form in Application.OpenForms)
-                {
-                    form.Hide();
-                }
+                HideOwnForms();
                 MenuController.BuildMenu(Controller.LoadConfiguration(Shipped));
                 action();
             });
