@@ -31,7 +31,6 @@ namespace AlvoNex
         private Timer _clipboardTimer;
         private string _lastText;
         private string _selectedText = string.Empty;
-        private bool _enabled;
 
         public Controller()
         {
@@ -78,7 +77,6 @@ namespace AlvoNex
             var handle = _mainForm.Handle;
             _hotKeyWindow = new HotKeyWindow(this);
             _hotKeyWindow.CreateHandle(new CreateParams { Caption = string.Empty });
-            _enabled = MenuController.Configuration.Enabled;
             ApplyHotKey(HotKey.CreateInstance(MenuController.Configuration.ShortcutEnabled, MenuController.Configuration.ShortcutSpecialKey, MenuController.Configuration.ShortcutLetterKey));
 
             GoogleDesktopHelper.Initialization();
@@ -91,7 +89,7 @@ namespace AlvoNex
             _lastText = ClipboardText();
             _clipboardTimer = new Timer { Interval = 300 };
             _clipboardTimer.Tick += ClipboardTimer_Tick;
-            _clipboardTimer.Start();
+            _clipboardTimer.Enabled = MenuController.Configuration.Enabled;
         }
 
         private static string ClipboardText()
@@ -107,7 +105,7 @@ namespace AlvoNex
                 return;
             }
             _lastText = text;
-            if (_enabled && !MenuController.Configuration.ShortcutEnabled && text.Trim().Length > 0)
+            if (!MenuController.Configuration.ShortcutEnabled && text.Trim().Length > 0)
             {
                 ShowMenu(text);
             }
@@ -174,7 +172,9 @@ namespace AlvoNex
                     }
                     break;
                 case (int)EventCode.UpdateMode:
-                    _enabled = bool.Parse(result.Text);
+                    // Text copied while the watcher is off is not new when it starts again.
+                    _lastText = ClipboardText();
+                    _clipboardTimer.Enabled = bool.Parse(result.Text);
                     break;
                 case (int)EventCode.UpdateHotKey:
                     ApplyHotKey(HotKey.Deserialize(result.Text));

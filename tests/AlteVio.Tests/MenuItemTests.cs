@@ -24,10 +24,22 @@ namespace AlteVio.Tests
         /// </summary>
         static ContextMenuStrip Show(string text)
         {
-            ContextMenuStrip strip = new ContextMenuStrip();
+            ContextMenuStrip strip = new Shown();
             strip.Items.AddRange(MenuController.GetMenu(text).OfType<ToolStripItem>().ToArray());
             strip.Show(0, 0);
             return strip;
+        }
+
+        /// <summary>
+        /// Closed before it goes, so no menu of a test stays open for the next.
+        /// </summary>
+        class Shown : ContextMenuStrip
+        {
+            protected override void Dispose(bool disposing)
+            {
+                Close();
+                base.Dispose(disposing);
+            }
         }
 
         static HyperwordMenuItem Open(ToolStripItemCollection items, params string[] path)

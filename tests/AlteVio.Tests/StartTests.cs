@@ -49,21 +49,13 @@ namespace AlteVio.Tests
             {
                 Ui.Invoke((MethodInvoker)delegate
                 {
-                    HideOwnForms();
+                    MenuController.InvokeHideForm();
                     Send(EventCode.UpdateMode, "False");
                 });
                 foreach (string name in new[] { "_callBack", "_hideFormNeeded", "_bringToTopNeeded" })
                 {
                     typeof(MenuController).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 }
-            }
-        }
-
-        static void HideOwnForms()
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray())
-            {
-                form.Hide();
             }
         }
 
@@ -74,7 +66,7 @@ namespace AlteVio.Tests
         {
             Ui.Invoke((MethodInvoker)delegate
             {
-                HideOwnForms();
+                MenuController.InvokeHideForm();
                 MenuController.BuildMenu(Controller.LoadConfiguration(Shipped));
                 action();
             });
