@@ -1,8 +1,9 @@
-/* Stands in for the shell's "open" of a link (ShellExecute), preloaded (LD_PRELOAD) into Mono.
-   Mono 6.6+ never reaches xdg-open from Process.Start("http://...") (mono/mono#19836): it first
-   runs the link as a program (<cwd>/<link>) and gives up when that fails. Here a path ending in a
-   link that does not exist ("<dir>/<scheme>:...") passes as a program, and running it runs
-   xdg-open with the link instead. Every other path is left to libc. */
+/* Stands in for the shell's "open" of a link or a file (ShellExecute), preloaded (LD_PRELOAD)
+   into Mono. Mono 6.6+ never reaches xdg-open from Process.Start("http://...") (mono/mono#19836)
+   nor from Process.Start of a document: it first runs the target as a program (<cwd>/<link>, or
+   the file) and gives up when that fails. Here a path ending in a link that does not exist
+   ("<dir>/<scheme>:...") and an existing file that no one may run pass as programs, and running
+   one runs xdg-open with the link or the file instead. Every other path is left to libc. */
 #define _GNU_SOURCE
 #include <ctype.h>
 #include <dlfcn.h>
@@ -36,9 +37,18 @@ static const char *link_of(const char *path)
     return p > path && p[-1] == '/' && colon - p >= 2 && isalpha((unsigned char)*p) ? p : NULL;
 }
 
+/* path when it is an existing regular file without an execute bit, else NULL. */
+static const char *file_of(const char *path)
+{
+    struct stat st;
+    if (!real_stat)
+        init();
+    return path && real_stat(path, &st) == 0 && S_ISREG(st.st_mode) && !(st.st_mode & 0111) ? path : NULL;
+}
+
 int access(const char *path, int mode)
 {
-    return link_of(path) ? 0 : real_access(path, mode);
+    return link_of(path) || ((mode & X_OK) && file_of(path)) ? 0 : real_access(path, mode);
 }
 
 int stat(const char *path, struct stat *st)
@@ -49,7 +59,7 @@ int stat(const char *path, struct stat *st)
 
 int execve(const char *path, char *const argv[], char *const envp[])
 {
-    const char *link = link_of(path);
-    char *const sh[] = { "sh", "-c", "exec xdg-open \"$0\"", (char *)link, NULL };
-    return real_execve(link ? "/bin/sh" : path, link ? sh : argv, envp);
+    const char *target = link_of(path) ? link_of(path) : file_of(path);
+    char *const sh[] = { "sh", "-c", "exec xdg-open \"$0\"", (char *)target, NULL };
+    return real_execve(target ? "/bin/sh" : path, target ? sh : argv, envp);
 }
