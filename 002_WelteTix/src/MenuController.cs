@@ -187,12 +187,21 @@ namespace WelteTix
 		
         /// <summary>
         /// Refreshes exchange rates and rebuilds the item list from config. The config passed in
-        /// also becomes the one the Configuration property returns.
+        /// also becomes the one the Configuration property returns. The replaced items leave the
+        /// menu that shows them.
         /// </summary>
         public static List<object> BuildMenu(Configuration config)
         {
             configuration = config;
             CurrencyExchangeRateUpdater.Run();
+            foreach (var item in _Menu ?? new List<object>())
+            {
+                var shown = item as ToolStripItem;
+                if (shown != null && shown.Owner != null)
+                {
+                    shown.Owner.Items.Remove(shown);
+                }
+            }
             _Menu = new List<object>();
             _Menu = config.Menu.GetMenu();
             return _Menu;

@@ -6,7 +6,10 @@ using System.Threading;
 using System.Windows.Forms;
 using AlvoNex;
 using WelteTix;
+using WelteTix.Forms;
+using WelteTix.Menu;
 using WelteTix.Settings;
+using WelteTix.Shortcut;
 using Xunit;
 
 namespace AlteVio.Tests
@@ -132,6 +135,36 @@ namespace AlteVio.Tests
             });
 
             Assert.Equal("12 kg", Ui.Invoke((Func<string>)Clipboard.GetText));
+        }
+
+        [Fact]
+        public void SettingsOkRebuildsTheShownMenuAndTheHotKey()
+        {
+            CallBackResult hotKey = null;
+            CallBackInvokeDelegate listen = r => hotKey = r.Code == (int)EventCode.UpdateHotKey ? r : hotKey;
+            MenuController.CallBack += listen;
+            OnUi(() =>
+            {
+                Send(EventCode.OpenSearchResults, "Berlin wall");
+                Send(ResultCodes.ShowSettings, null);
+                Form f = Application.OpenForms.OfType<frmSettings>().Single();
+                ((TreeView)f.Controls.Find("treeMenu", true)[0]).Nodes.Cast<TreeNode>().Single(n => n.Text == "Encyclopedia").Checked = false;
+                ((ComboBox)f.Controls.Find("cbLetter", true)[0]).SelectedItem = VirtualKeys.Q;
+                ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+                Send(EventCode.OpenSearchResults, "Berlin wall");
+            });
+            MenuController.CallBack -= listen;
+
+            string[] shown = (string[])Ui.Invoke((Func<string[]>)(() =>
+            {
+                Form main = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "MainForm");
+                ContextMenuStrip menu = (ContextMenuStrip)main.GetType().GetProperty("GetContextMenuStrip").GetValue(main);
+                return menu.Items.OfType<HyperwordMenuItem>().Select(i => i.Text).ToArray();
+            }));
+            Assert.Equal(shown.Distinct(), shown);
+            Assert.Contains("Search the web", shown);
+            Assert.DoesNotContain("Encyclopedia", shown);
+            Assert.Equal(VirtualKeys.Q, HotKey.Deserialize(hotKey.Text).LetterKey);
         }
 
         [Fact]

@@ -162,6 +162,7 @@ namespace WelteTix.Forms
             c.Menu.Nodes = Collect(treeMenu.Nodes, null);
             c.SaveSettings();
             MenuController.RebuildMenu();
+            MenuController.OnCallBack(new CallBackResult { Code = (int)EventCode.UpdateHotKey, Text = HotKey.CreateInstance(c.ShortcutEnabled, c.ShortcutSpecialKey, c.ShortcutLetterKey).Serialize() });
             this.Hide();
         }
 
