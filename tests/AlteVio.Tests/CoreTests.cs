@@ -79,6 +79,14 @@ namespace AlteVio.Tests
         }
 
         [Fact]
+        public void TemperatureTakesTheNumberOutOfTheText()
+        {
+            var leaf = Leaf(ConvertMenu(), "Temperature", "Fahrenheit", "Celsius");
+
+            Assert.Equal(" (37.7777777777778 °C)", ((CallBackResult)CommandFacade.ExecuteCommand("100 F", leaf, false, false)).Text);
+        }
+
+        [Fact]
         public void HotKeySurvivesSerialization()
         {
             var key = HotKey.CreateInstance(true, VirtualKeys.Control, VirtualKeys.Q);

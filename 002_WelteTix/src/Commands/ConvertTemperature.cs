@@ -25,6 +25,7 @@ namespace WelteTix.Commands
         /// </summary>
         public override object Execute(string value, WelteTix.Settings.CommandItem commandData, bool valueChanged, bool mouseHover)
         {
+            value = Utils.GetNumberValue(value, Constants.NumberDecimalSeparator);
             string from = "";
             // A missing key leaves from null, and the IsNullOrEmpty check below then skips
             // conversion, so the result stays 0.
