@@ -14,17 +14,17 @@ namespace AlteVio.Tests
     {
         /// <summary>
         /// Runs run and answers each modal T it opens on this thread, as a user would; returns how
-        /// many were answered.
+        /// many were answered. A click before the dialog can take it is tried again.
         /// </summary>
         static int Answer<T>(Action<T> answer, Action run) where T : Form
         {
-            int count = 0;
+            var answered = new HashSet<T>();
             EventHandler idle = (s, e) =>
             {
                 T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.DialogResult == DialogResult.None);
                 if (form != null)
                 {
-                    count++;
+                    answered.Add(form);
                     answer(form);
                 }
             };
@@ -37,7 +37,7 @@ namespace AlteVio.Tests
             {
                 Application.Idle -= idle;
             }
-            return count;
+            return answered.Count;
         }
 
         static T Control<T>(Form form) where T : Control
