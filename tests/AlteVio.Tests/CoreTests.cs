@@ -69,6 +69,15 @@ namespace AlteVio.Tests
         }
 
         [Fact]
+        public void MilesConvertToHectaresAndMillimeters()
+        {
+            var convert = ConvertMenu();
+
+            Assert.Equal("258.9988110336 Hectares", CommandFacade.ExecuteCommand("1", Leaf(convert, "Area", "Square miles", "Hectares"), true, false));
+            Assert.Equal("1609344.0058 Millimeters", CommandFacade.ExecuteCommand("1", Leaf(convert, "Length", "Statute Miles", "Millimeters"), true, false));
+        }
+
+        [Fact]
         public void TemperatureLeafConverts()
         {
             var leaf = Leaf(ConvertMenu(), "Temperature", "Celsius", "Fahrenheit");

@@ -52,7 +52,7 @@ namespace WelteTix.Commands
 			_UnitsRatio.Add("Square feetSquare meters", 0.09290304);
 			_UnitsRatio.Add("Square feetSquare kilometers", 0.000000092903040);
 			_UnitsRatio.Add("Square milesAcre", 640d);
-			_UnitsRatio.Add("Square milesHectares", 260d);
+			_UnitsRatio.Add("Square milesHectares", 258.9988110336);
 			_UnitsRatio.Add("Square milesSquare feet", 27878400d);
 			_UnitsRatio.Add("Square milesSquare miles", 1d);
 			_UnitsRatio.Add("Square milesSquare meters", 2589988.110336);

@@ -83,7 +83,7 @@ namespace WelteTix.Commands
             _UnitsRatio.Add("Statute MilesFeet", 5280.0);
             _UnitsRatio.Add("Statute MilesYards", 1760.0);
             _UnitsRatio.Add("Statute MilesStatute Miles", 1.0);
-            _UnitsRatio.Add("Statute MilesMillimeters", 16093440058.0);
+            _UnitsRatio.Add("Statute MilesMillimeters", 1609344.0058);
             _UnitsRatio.Add("Statute MilesCentimeters", 160934.40058);
             _UnitsRatio.Add("Statute MilesDecimeters", 16093.440058);
             _UnitsRatio.Add("Statute MilesMeters", 1609.3440058);

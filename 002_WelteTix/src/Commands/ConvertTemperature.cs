@@ -21,19 +21,20 @@ namespace WelteTix.Commands
 
         /// <summary>
         /// If valueChanged is true, the method returns the bare string; otherwise it returns a
-        /// CallBackResult with Code 1, which is the InsertText value.
+        /// CallBackResult with Code 1, which is the InsertText value. Null when nothing converts.
         /// </summary>
         public override object Execute(string value, WelteTix.Settings.CommandItem commandData, bool valueChanged, bool mouseHover)
         {
             value = Utils.GetNumberValue(value, Constants.NumberDecimalSeparator);
             string from = "";
             // A missing key leaves from null, and the IsNullOrEmpty check below then skips
-            // conversion, so the result stays 0.
+            // conversion, so there is no result.
             commandData.Command_params.TryGetValue("From", out from);
             string to="";
             commandData.Command_params.TryGetValue("To", out to);
             double inputValue;
-            double inputConvertValue = 0;
+            // Stays NaN unless a conversion below runs.
+            double inputConvertValue = double.NaN;
             
             // Parsing uses the current culture, so a decimal comma or point is accepted depending
             // on the machine's settings.
@@ -130,9 +131,12 @@ namespace WelteTix.Commands
                }
             }
 
+            // A text that is no number, or a missing or unknown unit, gives no result.
+            if (double.IsNaN(inputConvertValue))
+                return null;
+
             string unitLabel = string.Empty;
-            // The key must be the same unit names used in InitializeValues. A null "To" makes
-            // TryGetValue throw ArgumentNullException, even when parsing failed.
+            // The key must be the same unit names used in InitializeValues.
             _temperatureLabel.TryGetValue(to, out unitLabel);
 
 
