@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using WelteTix;
 using WelteTix.Commands;
 using WelteTix.Commands.Share;
+using WelteTix.ConfigInterup;
 using WelteTix.Settings;
 using WelteTix.Shortcut;
 using Xunit;
@@ -75,6 +77,18 @@ namespace AlteVio.Tests
 
             Assert.Equal("258.9988110336 Hectares", CommandFacade.ExecuteCommand("1", Leaf(convert, "Area", "Square miles", "Hectares"), true, false));
             Assert.Equal("1609344.0058 Millimeters", CommandFacade.ExecuteCommand("1", Leaf(convert, "Length", "Statute Miles", "Millimeters"), true, false));
+        }
+
+        [Fact]
+        public void MailLinkKeepsTheWholeText()
+        {
+            var item = new CommandItem();
+            item.Command_function = "show_link";
+            item.Urls = new Dictionary<string, ItemUrl> { { "_", new ItemUrl("mailto:?%emailquery%", "GET") } };
+
+            var link = (CallBackResult)CommandFacade.ExecuteCommand("Tom & Jerry #1", item, false, false);
+
+            Assert.Equal("mailto:?subject=Mellanix: Tom%20%26%20Jerry%20%231&body=Tom%20%26%20Jerry%20%231", link.Text);
         }
 
         [Fact]

@@ -19,7 +19,9 @@ namespace WelteTix.Commands
         {
             if (commandData.Urls != null && commandData.Urls.Count > 0)
             {
-                value = System.Web.HttpUtility.UrlPathEncode(value);
+                // The templates put the text into a query, so '&', '=', '#' and '?' in it are
+                // encoded too.
+                value = Uri.EscapeDataString(value ?? string.Empty);
                 ConfigInterup.ItemUrl url;
                 string result = string.Empty;
                 if (commandData.Urls.ContainsKey("_"))
@@ -70,11 +72,17 @@ namespace WelteTix.Commands
         /// </summary>
         private String SplitPostParams(string url, ref Dictionary<string, string> parameters)
         {
+            // A link without a query posts no parameters.
+            if (url.IndexOf('?') < 0)
+                return url;
             string urlPath = url.Substring(0, url.IndexOf('?'));
             string urlParams = url.Substring(url.IndexOf('?') + 1);
             string[] chunk = urlParams.Split(new char[]{'&'});
             foreach (var item in chunk)
             {
+                // A part without '=', such as the empty one after a trailing '&', is skipped.
+                if (item.IndexOf('=') < 0)
+                    continue;
                 string key = item.Substring(0, item.IndexOf('='));
                 string value = item.Substring(item.IndexOf('=') + 1);
                 parameters.Add(key, value);

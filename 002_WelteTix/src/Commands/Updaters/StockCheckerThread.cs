@@ -23,7 +23,7 @@ namespace WelteTix.Commands.Updaters
             {
                 string ispurl = "http://www.wordmenu.example/hwserver/norvotos/infopanes/{infopaneid}/isavailable.php?keyword=%selectedText%";
                 ispurl = ispurl.Replace("{infopaneid}", _infopaneid);
-                ispurl = ispurl.Replace("%selectedText%", _value);
+                ispurl = ispurl.Replace("%selectedText%", Uri.EscapeDataString(_value));
                 bool val = Run(ispurl, null, "GET");
                 if (val)
                 {
