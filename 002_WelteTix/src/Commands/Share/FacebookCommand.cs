@@ -86,35 +86,41 @@ namespace WelteTix.Commands.Share
 
         private void DoPost()
         {
-            // Without both a stored session key and uid, a full sign-in runs: get a token, show
-            // the login page, then exchange the token for a session.
-            if (string.IsNullOrEmpty(MenuController.Configuration.FacebookSessionKey) || string.IsNullOrEmpty(MenuController.Configuration.FacebookUid))
+            try
             {
-                _credentials_exist = false;
-                _authToken = GetAuthToken();
-                Login();
-
-                try
+                // Without both a stored session key and uid, a full sign-in runs: get a token, show
+                // the login page, then exchange the token for a session.
+                if (string.IsNullOrEmpty(MenuController.Configuration.FacebookSessionKey) || string.IsNullOrEmpty(MenuController.Configuration.FacebookUid))
                 {
-                    // GetSession throws when the reply has no uid or session_key element, for
-                    // example if the user closed the login form without signing in.
+                    _credentials_exist = false;
+                    // GetAuthToken and GetSession throw when a request fails or the reply lacks the
+                    // element they read, for example if the user closed the login form without
+                    // signing in.
+                    _authToken = GetAuthToken();
+                    Login();
                     _session = GetSession();
+
+                    if (PostToWall().Contains("error_code"))
+                    {
+                        System.Windows.MessageBox.Show("Fail to post message", "FaceBook");
+                        return;
+                    }
                 }
-                catch
+                else
                 {
-                    System.Windows.MessageBox.Show("Fail to post message", "FaceBook");
-                    return;
+                    _credentials_exist = true;
+                    _session = MenuController.Configuration.FacebookSessionKey;
+                    _uid = MenuController.Configuration.FacebookUid;
+                    // On an error reply CallFaceBook has already signed in and posted again through
+                    // DoPost, which told the user how that went.
+                    if (PostToWall().Contains("error_code"))
+                        return;
                 }
-
-                PostToWall();
-
             }
-            else
+            catch
             {
-                _credentials_exist = true;
-                _session = MenuController.Configuration.FacebookSessionKey;
-                _uid = MenuController.Configuration.FacebookUid;
-                PostToWall();
+                System.Windows.MessageBox.Show("Fail to post message", "FaceBook");
+                return;
             }
 
             System.Windows.MessageBox.Show("Message posted.");
@@ -128,7 +134,7 @@ namespace WelteTix.Commands.Share
             loginform.Login(authorizeUrl);
         }
 
-        private void PostToWall()
+        private string PostToWall()
         {
             var parameters = new SortedDictionary<string, string>();
             parameters.Add("method", "links.post");
@@ -137,7 +143,7 @@ namespace WelteTix.Commands.Share
             parameters.Add("url", "http://www.mellanix.example/");
             parameters.Add("comment", _value);
             parameters.Add("status_includes_verb", "1");
-            CallFaceBook(parameters);
+            return CallFaceBook(parameters);
         }
 
         private string GetAuthToken()

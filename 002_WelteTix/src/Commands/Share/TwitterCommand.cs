@@ -54,9 +54,6 @@ namespace WelteTix.Commands.Share
                     return null;
                 }
 
-                //codes the post content
-                _value = HttpUtility.HtmlEncode(_value);
-
                 t = new Thread(new ThreadStart(StartPost));
                 t.SetApartmentState(ApartmentState.STA);
                 t.Start();
@@ -97,31 +94,33 @@ namespace WelteTix.Commands.Share
         {
             if (String.IsNullOrEmpty(MenuController.Configuration.TwitterToken) || String.IsNullOrEmpty(MenuController.Configuration.TwitterTokenSecret))
             {
-                bool showPinForm = ShowOauthAuthorize();
-                
-                if(!showPinForm)
-                    return;
-
-                frmInputBox frmPin = new frmInputBox();
-                frmPin.LabelText = "Enter pin";
-                frmPin.Text = "Mellanix";
-                frmPin.ShowDialog();
-
-                if (String.IsNullOrEmpty(frmPin.Value))
-                {
-                    System.Windows.MessageBox.Show("Pin is missing");
-                    return;
-                }
-                // Only the length is checked, so any input of 7 or more characters passes on to
-                // the token exchange.
-                if (frmPin.Value.Length < 7)
-                {
-                    System.Windows.MessageBox.Show("Pin should have 7 digits length");
-                    return;
-                }
-
+                // The sign-in's requests run inside the try too, so a failed one is reported
+                // rather than ending the program on this thread.
                 try
                 {
+                    bool showPinForm = ShowOauthAuthorize();
+
+                    if(!showPinForm)
+                        return;
+
+                    frmInputBox frmPin = new frmInputBox();
+                    frmPin.LabelText = "Enter pin";
+                    frmPin.Text = "Mellanix";
+                    frmPin.ShowDialog();
+
+                    if (String.IsNullOrEmpty(frmPin.Value))
+                    {
+                        System.Windows.MessageBox.Show("Pin is missing");
+                        return;
+                    }
+                    // Only the length is checked, so any input of 7 or more characters passes on to
+                    // the token exchange.
+                    if (frmPin.Value.Length < 7)
+                    {
+                        System.Windows.MessageBox.Show("Pin should have 7 digits length");
+                        return;
+                    }
+
                     oAuthTwitter.AccessTokenGet(frmPin.Value);
 
                     MenuController.Configuration.TwitterToken = oAuthTwitter.Token;
@@ -149,6 +148,7 @@ namespace WelteTix.Commands.Share
                     // credentials, so the saved tokens are kept.
                     if (windowsException.Response != null && windowsException.Message.Contains("(403)"))
                     {
+                        windowsException.Response.Close();
                         System.Windows.MessageBox.Show("Posting is forbidden by server. Try to post another message.", "Mellanix");
                         return;
                     }

@@ -18,10 +18,12 @@ namespace WelteTix.Commands.Share
     public class oAuthTwitter : OAuthBase
     {
         public enum Method { GET, POST };
-        public const string REQUEST_TOKEN = "http://twitter.com/oauth/request_token";
-        public const string AUTHORIZE = "http://twitter.com/oauth/authorize";
-        public const string ACCESS_TOKEN = "http://twitter.com/oauth/access_token";
-        public const string POST_TO_TWITTER = "http://twitter.com/statuses/update.xml";
+        // Over TLS, so the tokens that come back and the requests signed with them can't be read
+        // on the way.
+        public const string REQUEST_TOKEN = "https://twitter.com/oauth/request_token";
+        public const string AUTHORIZE = "https://twitter.com/oauth/authorize";
+        public const string ACCESS_TOKEN = "https://twitter.com/oauth/access_token";
+        public const string POST_TO_TWITTER = "https://twitter.com/statuses/update.xml";
 
         /// <summary>
         /// These values must be replaced through ConsumerKey and ConsumerSecret before any request,
@@ -117,10 +119,9 @@ namespace WelteTix.Commands.Share
 
         public void PostMessage(string text)
         {
-            // The text is appended unencoded. oAuthWebRequest decodes and re-encodes each value
-            // before signing.
+            // The text is encoded, so '&', '=', '+' and '%' in it stay part of the status.
             string prefix = "source=mellanix&status=";
-            string status = text;
+            string status = UrlEncode(text);
             string postData = prefix + status;
             oAuthWebRequest(Method.POST, POST_TO_TWITTER, postData);
         }
@@ -145,9 +146,7 @@ namespace WelteTix.Commands.Share
                     {
                         postData += "&";
                     }
-                    // Decoding and then re-encoding gives each value one consistent encoding,
-                    // whether or not the caller encoded it already.
-                    qs[key] = HttpUtility.UrlDecode(qs[key]);
+                    // ParseQueryString has decoded each value once; it is encoded again for signing.
                     qs[key] = UrlEncode(qs[key]);
                     postData += key + "=" + qs[key];
 
