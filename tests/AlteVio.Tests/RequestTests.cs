@@ -76,5 +76,16 @@ namespace AlteVio.Tests
             Assert.Contains("&status=Tom%20%26%20Jerry%20%3D%201%2B1%2C%20100%25&", body);
         }
 
+        [Fact]
+        public void RepliesOtherThanOkLeaveNoConnectionHeld()
+        {
+            Serve(201, () =>
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    Assert.Null(new HttpGetRequestHelper().SendRequest("http://127.0.0.1:" + port + "/version.txt", null));
+                }
+            });
+        }
     }
 }

@@ -54,8 +54,10 @@ namespace WelteTix.Commands
                 string sm;
                 if (infoPaneResult != null)
                 {
-                    sm = infoPaneResult.ReadToEnd();
-                    infoPaneResult.Close();
+                    using (infoPaneResult)
+                    {
+                        sm = infoPaneResult.ReadToEnd();
+                    }
                     // The server reply is wrapped as the value of "commands" so ConfigReader can
                     // parse it as a configuration whose menu nodes are the share options.
                     sm = "{\"commands\": " + sm + " }";

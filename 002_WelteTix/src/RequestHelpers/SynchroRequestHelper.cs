@@ -67,22 +67,26 @@ namespace WelteTix.RequestHelpers
             
             webRequest.KeepAlive = true;
 
+            HttpWebResponse resp = null;
             try
             {
-                HttpWebResponse resp = (HttpWebResponse)webRequest.GetResponse();
+                resp = (HttpWebResponse)webRequest.GetResponse();
 
                 if (resp.StatusCode == HttpStatusCode.OK)
                 {
                     // The caller owns the reader and the response behind it and must dispose it;
-                    // an empty CharacterSet makes GetEncoding throw, which returns null.
-                    TextReader sr = new StreamReader(resp.GetResponseStream(), Encoding.GetEncoding(resp.CharacterSet));
+                    // a reply that names no charset is read as UTF-8.
+                    TextReader sr = string.IsNullOrEmpty(resp.CharacterSet) ? new StreamReader(resp.GetResponseStream()) : new StreamReader(resp.GetResponseStream(), Encoding.GetEncoding(resp.CharacterSet));
                     return sr;
                 }
 
+                resp.Close();
                 return null;
             }
             catch (Exception)
             {
+                if (resp != null)
+                    resp.Close();
                 return null;
             }
 

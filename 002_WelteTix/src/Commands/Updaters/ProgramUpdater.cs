@@ -9,7 +9,8 @@ namespace WelteTix.Commands.Updaters
     public static class ProgramUpdater
     {
         private const string VERSION_URL = "http://www.wordmenu.example/hwwin/update/version.txt";
-        private const string FILE_URL = "http://www.wordmenu.example/hwwin/update/update_{0}.exe";
+        // The program that is run comes over TLS, so no one on the way can put another in its place.
+        private const string FILE_URL = "https://www.wordmenu.example/hwwin/update/update_{0}.exe";
 
         private static Thread updateThread;
         private static System.Threading.Timer tmrUpdateTimer;
@@ -74,11 +75,13 @@ namespace WelteTix.Commands.Updaters
         private static string DownloadVersionValue()
         {
             HttpGetRequestHelper request = new HttpGetRequestHelper();
-            TextReader stream=request.SendRequest(VERSION_URL, null);
-            if (stream != null)
+            using (TextReader stream=request.SendRequest(VERSION_URL, null))
             {
-                string value = stream.ReadToEnd();
-                return value;
+                if (stream != null)
+                {
+                    string value = stream.ReadToEnd();
+                    return value;
+                }
             }
             return string.Empty;
         }
