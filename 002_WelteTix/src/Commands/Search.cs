@@ -323,10 +323,11 @@ namespace WelteTix.Commands
 
                 do
                 {
-                    // One failing result is skipped; if Result is still non-null from the last
-                    // pass, the loop keeps going.
+                    // A result whose name or description can't be read is skipped; a failing
+                    // SearchNext leaves Result null and ends the loop.
                     try
                     {
+                        Result = null;
                         Result = SearchNext.Invoke(GDSearch, null);
 
                         if (IsProcessing && Result != null)
@@ -395,10 +396,9 @@ namespace WelteTix.Commands
             if (!string.IsNullOrEmpty(value))
             {
                 string Location = "";
-                // A missing location key leaves Location null, so ToLower throws; an unknown
-                // location does nothing.
+                // A missing or unknown location does nothing.
                 commandData.Command_params.TryGetValue("location", out Location);
-                switch (Location.ToLower())
+                switch ((Location ?? string.Empty).ToLower())
                 {
                     case "googledesktopmails":
                         SearchGDMails(value, commandData);

@@ -136,10 +136,12 @@ namespace WelteTix.Forms
                         string sPath = lv.SelectedItems[0].SubItems[1].Text;
                         if (File.Exists(sPath))
                         {
-                            Process p = new Process();
-                            p.StartInfo.FileName = sPath;
-                            p.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
-                            p.Start();
+                            using (Process p = new Process())
+                            {
+                                p.StartInfo.FileName = sPath;
+                                p.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+                                p.Start();
+                            }
                         }
                         else
                         {
@@ -148,8 +150,9 @@ namespace WelteTix.Forms
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }
