@@ -20,7 +20,7 @@ namespace WelteTix
 
                 // The current FileTime is inserted so repeated calls with the same name normally
                 // get different files.
-                String tempFileName = AppDataFolder.Path + Path.GetFileNameWithoutExtension(fileName) + @"_" + DateTime.Now.ToFileTime().ToString() + @"." + Path.GetExtension(fileName);
+                String tempFileName = AppDataFolder.Path + Path.GetFileNameWithoutExtension(fileName) + @"_" + DateTime.Now.ToFileTime().ToString() + Path.GetExtension(fileName);
 
                 // Registered before writing, with keepFile false, so the collection deletes it
                 // even if writing fails.

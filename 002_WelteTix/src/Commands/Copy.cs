@@ -38,9 +38,11 @@ namespace WelteTix.Commands
                     // starting that file opens it in the program associated with .txt.
                     p.FileName = TmpFiles.GetTempFileName(MenuController.CurrentWindowTitle + ".txt", value);
                     
-                    Process Log = new Process();
-                    Log.StartInfo = p;
-                    Log.Start();
+                    using (Process Log = new Process())
+                    {
+                        Log.StartInfo = p;
+                        Log.Start();
+                    }
                 }
 
                 if (commandData.Command_function.EndsWith("to File"))
@@ -126,18 +128,20 @@ namespace WelteTix.Commands
             bottomMargin = e.PageSettings.Margins.Bottom;
 
             Brush brushOnPrint = Brushes.Black;
-            StringFormat drawFormat = new StringFormat(StringFormatFlags.LineLimit);
-            RectangleF drawRect = new RectangleF(leftMargin2, topMargin2, pageWidth - rightMargin*2, 
-                                                 pageHight - topMargin2*2);
+            using (StringFormat drawFormat = new StringFormat(StringFormatFlags.LineLimit))
+            using (Font printFont = new Font("Microsoft Sans Serif", 8))
+            {
+                RectangleF drawRect = new RectangleF(leftMargin2, topMargin2, pageWidth - rightMargin*2, 
+                                                     pageHight - topMargin2*2);
 
-            Font printFont = new Font("Microsoft Sans Serif", 8);
-            // MeasureString with LineLimit reports how many characters fit whole lines in the
-            // area, and that count advances printedChars.
-            e.Graphics.MeasureString(_value.Substring(printedChars), printFont,
-                                     new SizeF(pageWidth - rightMargin*2, pageHight - topMargin2*2), 
-                                     drawFormat, out charactersOnPage, out linesPerPage);
+                // MeasureString with LineLimit reports how many characters fit whole lines in the
+                // area, and that count advances printedChars.
+                e.Graphics.MeasureString(_value.Substring(printedChars), printFont,
+                                         new SizeF(pageWidth - rightMargin*2, pageHight - topMargin2*2), 
+                                         drawFormat, out charactersOnPage, out linesPerPage);
 
-            e.Graphics.DrawString(_value.Substring(printedChars), printFont, brushOnPrint, drawRect, drawFormat);
+                e.Graphics.DrawString(_value.Substring(printedChars), printFont, brushOnPrint, drawRect, drawFormat);
+            }
             printedChars += charactersOnPage;
 
             if (printedChars < _value.Length)
