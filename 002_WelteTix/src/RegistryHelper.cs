@@ -19,28 +19,30 @@ namespace WelteTix
                 // The value is written under HKLM, so opening the key for writing needs
                 // administrator rights; without them an exception is raised and ends up in the
                 // catch below.
-                RegistryKey _registry = Registry.LocalMachine.OpenSubKey(_startupPath, true);
-                if (_registry == null)
+                using (RegistryKey _registry = Registry.LocalMachine.OpenSubKey(_startupPath, true))
                 {
-                    System.Windows.MessageBox.Show("Windows Startup registry path was not found.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                    if (_registry == null)
+                    {
+                        System.Windows.MessageBox.Show("Windows Startup registry path was not found.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
 
-                    return false;
-                }
+                        return false;
+                    }
 
-                if (isRun)
-                {
-                    // The path is quoted so that Windows starts it correctly even when the path
-                    // contains spaces.
-                    _registry.SetValue(_registryApplicationKey, "\""+applicationPath+"\"", RegistryValueKind.String);
-                }
-                else
-                {
-                    // DeleteValue throws if the value is absent, so turning off autostart when it
-                    // was never set shows an error and returns false.
-                    _registry.DeleteValue(_registryApplicationKey);
-                }
+                    if (isRun)
+                    {
+                        // The path is quoted so that Windows starts it correctly even when the path
+                        // contains spaces.
+                        _registry.SetValue(_registryApplicationKey, "\""+applicationPath+"\"", RegistryValueKind.String);
+                    }
+                    else
+                    {
+                        // DeleteValue throws if the value is absent, so turning off autostart when it
+                        // was never set shows an error and returns false.
+                        _registry.DeleteValue(_registryApplicationKey);
+                    }
 
-                return true;
+                    return true;
+                }
             }
 
             catch (Exception ex)

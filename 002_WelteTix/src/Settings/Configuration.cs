@@ -442,8 +442,12 @@ namespace WelteTix.Settings
         {
             if (MessageBox.Show("Are you sure?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
-                _runAtSystemStartup = newValue;
-                return RegistryHelper.SetRunAtSystemStartup(newValue);
+                // The setting follows the registry only once the entry is written.
+                if (RegistryHelper.SetRunAtSystemStartup(newValue))
+                {
+                    _runAtSystemStartup = newValue;
+                    return true;
+                }
             }
             return false;
         }
