@@ -117,8 +117,10 @@ namespace WelteTix.Forms
             Graphics g = e.Graphics;
 
             // The form has no border style, so this outline is its only visible edge.
-            var myPen = new Pen(Color.Black, 2);
-            g.DrawRectangle(myPen, this.ClientRectangle);
+            using (var myPen = new Pen(Color.Black, 2))
+            {
+                g.DrawRectangle(myPen, this.ClientRectangle);
+            }
         }
 
         public void SetText(string text)

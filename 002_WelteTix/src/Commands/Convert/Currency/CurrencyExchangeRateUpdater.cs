@@ -103,6 +103,7 @@ namespace WelteTix.Commands.Convert.Currency
             else
             {
                 updateThread = new Thread(Update);
+                updateThread.IsBackground = true;
                 updateThread.Start();
             }
         }
