@@ -89,6 +89,9 @@ namespace AlvoNex
             mnuMain.ShowImageMargin = false;
             mnuMain.Items.AddRange(MenuController.GetMenu(text).OfType<ToolStripItem>().ToArray());
 
+            // Taken off first, so each Show leaves one subscription of each.
+            MenuController.BringToTopNeeded -= MenuBuilder_BringToTopNeeded;
+            MenuController.HideFormNeeded -= MenuBuilder_HideFormNeeded;
             MenuController.BringToTopNeeded += MenuBuilder_BringToTopNeeded;
             MenuController.HideFormNeeded += MenuBuilder_HideFormNeeded;
 
@@ -99,7 +102,8 @@ namespace AlvoNex
             // and the menu opens at once at the given point.
             if (MenuController.Configuration.SelectTextAndPointToIcon)
             {
-                ChangeImageOpacity(255);
+                // The icon fades in from nothing, 50 at each tick of tmrShow.
+                ChangeImageOpacity(0);
                 tmrShow.Start();
                 
                 base.Show();
