@@ -116,17 +116,18 @@ namespace AlteVio.Tests
         [Fact]
         public void InfoPane_EnabledWhenAvailable_AndListAnswerFillsSubmenu()
         {
-            Load("{\"1\": {\"label\": \"Shares\", \"command_function\": \"infopane\", \"command_params\": {\"infopane\": \"share\", \"type\": \"share\"}}}");
+            Load("{\"1\": {\"label\": \"Shares\", \"command_function\": \"infopane\", \"command_params\": {\"infopane\": \"share\", \"type\": \"share\"}}, "
+                + "\"2\": {\"label\": \"None\", \"command_function\": \"infopane\", \"command_params\": {\"infopane\": \"none\", \"type\": \"share\"}}}");
             using (ContextMenuStrip strip = Show("ACME"))
             {
                 HyperwordMenuItem shares = (HyperwordMenuItem)strip.Items[0];
-                Assert.False(shares.Enabled);
                 for (int i = 0; i < 100 && !shares.Enabled; i++)
                 {
                     Application.DoEvents();
                     Thread.Sleep(100);
                 }
                 Assert.True(shares.Enabled);
+                Assert.False(strip.Items[1].Enabled);
 
                 shares.PerformClick();
                 Assert.Equal(new[] { "Share by e-mail", "Share on Twitter", "Share on Facebook" }, shares.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
