@@ -99,12 +99,12 @@ namespace WelteTix
                 break;
                 case "settings":
                 {
-                    // Opening the settings gives result code 6 only on a real selection. On mouse
+                    // Opening the settings gives ShowSettings only on a real selection. On mouse
                     // hover the case breaks with no command, so the method returns null.
                     if (!mouseHover)
                     {
                         CallBackResult result = new CallBackResult();
-                        result.Code = 6;
+                        result.Code = (int)ResultCodes.ShowSettings;
 
                         return result;
                     }

@@ -38,7 +38,7 @@ namespace WelteTix.Commands
         {
             // Nothing has been converted yet, so there is nothing to repeat.
             if (LastCommandData == null)
-                return "hidden";
+                return Constants.Hidden;
 
             try
             {
@@ -117,7 +117,7 @@ namespace WelteTix.Commands
                                     // showing.
                                     if (LastCommandData.Command_params["From"] == LastCommandData.Command_params["To"])
                                     {
-                                        return "hidden";
+                                        return Constants.Hidden;
                                     }
                                 }
                             }
@@ -126,15 +126,15 @@ namespace WelteTix.Commands
                 }
 
                 string result = (string)CommandFacade.ExecuteCommand(value, LastCommandData, true, false);
-                // Hover returns code 12 with the bare result; a changed value returns a full
-                // "amount = result" line.
+                // Hover returns ShowMinuteTooltip with the bare result; a changed value returns a
+                // full "amount = result" line.
                 if (valueChanged || mouseHover)
                 {
                     if (mouseHover)
                     {
                         return new CallBackResult
                         {
-                            Code = 12,
+                            Code = (int)CallBackCodes.ShowMinuteTooltip,
                             Text = result
                         };
                     }
@@ -153,11 +153,11 @@ namespace WelteTix.Commands
                     }
                 }
 
-                // Otherwise the result is returned in parentheses under code 1, ready to follow
-                // the original text.
+                // Otherwise the result is returned in parentheses under UpdateSubMenuTitles, ready
+                // to follow the original text.
                 CallBackResult callBackResult = new CallBackResult
                 {
-                    Code = 1,
+                    Code = (int)CallBackCodes.UpdateSubMenuTitles,
                     Text = string.Format(" ({0})", result)
                 };
 
@@ -168,7 +168,7 @@ namespace WelteTix.Commands
             }
 
             // Any failure during conversion is reported as "hidden" too.
-            return "hidden";
+            return Constants.Hidden;
         }
 
         public bool DisableItem(string item)

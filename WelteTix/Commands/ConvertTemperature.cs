@@ -21,7 +21,7 @@ namespace WelteTix.Commands
 
         /// <summary>
         /// If valueChanged is true, the method returns the bare string; otherwise it returns a
-        /// CallBackResult with Code 1, which is the InsertText value. Null when nothing converts.
+        /// CallBackResult with Code InsertText. Null when nothing converts.
         /// </summary>
         public override object Execute(string value, WelteTix.Settings.CommandItem commandData, bool valueChanged, bool mouseHover)
         {
@@ -142,7 +142,7 @@ namespace WelteTix.Commands
 
             if (valueChanged) return inputConvertValue.ToString() + unitLabel;
             // The value is put in brackets after a leading space, for example " (212 °F)".
-            return new CallBackResult { Code = 1, Text = string.Format(" ({0})", inputConvertValue.ToString()+unitLabel) };
+            return new CallBackResult { Code = (int)ResultCodes.InsertText, Text = string.Format(" ({0})", inputConvertValue.ToString()+unitLabel) };
         }
 
         #endregion

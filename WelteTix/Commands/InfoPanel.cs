@@ -99,7 +99,7 @@ namespace WelteTix.Commands
             CallBackResult cres = new CallBackResult();
 
             //Action code to communicate to the jsnotifier what action to do with the text
-            cres.Code = 8;
+            cres.Code = (int)ResultCodes.ShowInfoPanel;
             //The value is not used by the notifier, added for advanced implementations
             cres.Text = value;//The selected text
             cres.Parameters = new Dictionary<string, string>();

@@ -29,9 +29,9 @@ namespace WelteTix.Commands
                     url = commandData.Urls["_"];
                     result = Utils.BuildUrl(url.Url, value);
                 }
-                else if (commandData.Urls.ContainsKey("default"))
+                else if (commandData.Urls.ContainsKey(Configuration.DEFAULT_URL_TAG_NAME))
                 {
-                    url = commandData.Urls["default"];
+                    url = commandData.Urls[Configuration.DEFAULT_URL_TAG_NAME];
                     result = Utils.BuildUrl(url.Url, value);
                 }
                 else
@@ -41,7 +41,7 @@ namespace WelteTix.Commands
                 }
                 CallBackResult r = new CallBackResult();
                 r.Text = result;
-                r.Code = 2;
+                r.Code = (int)ResultCodes.ShowLink;
                 Dictionary<string, string> parameters = new Dictionary<string, string>();
                 parameters.Add("method", url.Method);
                 r.Parameters = parameters;
@@ -60,7 +60,7 @@ namespace WelteTix.Commands
                 parameters.Add("method", "GET");
                 r.Parameters = parameters;
                 r.Text = value;
-                r.Code = 2;
+                r.Code = (int)ResultCodes.ShowLink;
                 return r;
             }
             return null;

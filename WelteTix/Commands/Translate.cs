@@ -124,7 +124,7 @@ namespace WelteTix.Commands
                     CallBackResult res = new CallBackResult();
                     // Hover and inline results get different codes; the inline form is wrapped as
                     // " (text)" so it can sit after the selected text.
-                    res.Code = mouseHover ? 5 : 15;
+                    res.Code = mouseHover ? (int)ResultCodes.Translate : (int)ResultCodes.TranslateInsertText;
                     // Embedded NUL characters are stripped before the text reaches the UI.
                     string text = result.Replace("\0","");
                     res.Text = mouseHover ? text : String.Format(" ({0})", text);
@@ -170,7 +170,7 @@ namespace WelteTix.Commands
             catch
             {
             }
-            return "hidden";
+            return Constants.Hidden;
         }
     }
 }

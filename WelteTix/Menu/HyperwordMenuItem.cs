@@ -134,8 +134,9 @@ namespace WelteTix.Menu
         }
 
         /// <summary>
-        /// A list of items fills the drop-down; codes 5, 12 and 8 show beside the menu; any other
-        /// result of a click goes to MenuController.OnCallBack and closes the menu.
+        /// A list of items fills the drop-down; Translate, ShowCopy and ShowInfoPanel results show
+        /// beside the menu; any other result of a click goes to MenuController.OnCallBack and
+        /// closes the menu.
         /// </summary>
         private void Execute(bool mouseHover)
         {

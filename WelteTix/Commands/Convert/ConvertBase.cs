@@ -45,20 +45,21 @@ namespace WelteTix.Commands.Convert
             string result = string.Empty;
             double weight = _UnitsRatio[From + To];
             result = (double.Parse(value) * weight).ToString() + " " + To;
-            // Hover returns code 12, a changed value returns a plain string, and otherwise code 1
-            // returns the result in brackets, for example " (1 Quarts)" for 2 Pints to Quarts.
+            // Hover returns ShowMinuteTooltip, a changed value returns a plain string, and
+            // otherwise UpdateSubMenuTitles returns the result in brackets, for example
+            // " (1 Quarts)" for 2 Pints to Quarts.
             if (valueChanged || mouseHover)
             {
                 if (mouseHover)
                 {
-                    return new CallBackResult() { Code = 12, Text = result };
+                    return new CallBackResult() { Code = (int)ConvertDefault.CallBackCodes.ShowMinuteTooltip, Text = result };
                 }
                 else
                 {
                     return result;
                 }
             }
-            CallBackResult r = new CallBackResult() { Code = 1, Text = string.Format(" ({0})", result) };
+            CallBackResult r = new CallBackResult() { Code = (int)ConvertDefault.CallBackCodes.UpdateSubMenuTitles, Text = string.Format(" ({0})", result) };
             ConvertDefault.LastCommandData = commandData;
             return r;
         }

@@ -110,7 +110,7 @@ namespace WelteTix.Commands.Updaters
                     process.StartInfo.FileName = uploadPath;
                     process.Start();
 
-                    MenuController.OnCallBack(new CallBackResult() { Code = 9, Text = string.Empty });
+                    MenuController.OnCallBack(new CallBackResult() { Code = (int)ResultCodes.ExitWithoutConfirm, Text = string.Empty });
                 }
             }
         }       
