@@ -69,37 +69,37 @@ namespace AlteVio
         /// </summary>
         void contextMenu_Opening(object sender, CancelEventArgs e)
         {
-            ContextMenuStrip scmi = sender as ContextMenuStrip;
-            for (int i = 0; i < scmi.Items.Count; i++)
+            ContextMenuStrip menu = sender as ContextMenuStrip;
+            for (int i = 0; i < menu.Items.Count; i++)
             {
-                ToolStripMenuItem item = scmi.Items[i] as ToolStripMenuItem;
+                ToolStripMenuItem item = menu.Items[i] as ToolStripMenuItem;
                 // The separator is not a ToolStripMenuItem and is skipped here.
                 if (item != null)
                 {
                     item.Checked = false;
                 }
             }
-            ((ToolStripMenuItem)scmi.Items[2]).Text = "Only by shortcut: CTRL + " + MenuController.Configuration.ShortcutLetterKey;
+            ((ToolStripMenuItem)menu.Items[2]).Text = "Only by shortcut: CTRL + " + MenuController.Configuration.ShortcutLetterKey;
 
-            ((ToolStripMenuItem)scmi.Items[0]).Checked = !MenuController.Configuration.Enabled;
+            ((ToolStripMenuItem)menu.Items[0]).Checked = !MenuController.Configuration.Enabled;
             // While lookups are disabled, only item 0 is checked.
             if (MenuController.Configuration.Enabled)
             {
                 if (MenuController.Configuration.SelectTextAndPointToIcon)
                 {
-                    ((ToolStripMenuItem)scmi.Items[3]).Checked = true;
+                    ((ToolStripMenuItem)menu.Items[3]).Checked = true;
                 }
                 else if (MenuController.Configuration.ShortcutEnabled)
                 {
-                    ((ToolStripMenuItem)scmi.Items[2]).Checked = true;
+                    ((ToolStripMenuItem)menu.Items[2]).Checked = true;
                 }
                 else
                 {
-                    ((ToolStripMenuItem)scmi.Items[1]).Checked = true;
+                    ((ToolStripMenuItem)menu.Items[1]).Checked = true;
                 }
             }
-            ((ToolStripMenuItem)scmi.Items[5]).Checked = MenuController.Configuration.RunAtSystemStartup;
-            ((ToolStripMenuItem)scmi.Items[6]).Text = (MenuController.Configuration.ShowToolbar ? "Hide" : "Show" ) + " Toolbar";
+            ((ToolStripMenuItem)menu.Items[5]).Checked = MenuController.Configuration.RunAtSystemStartup;
+            ((ToolStripMenuItem)menu.Items[6]).Text = (MenuController.Configuration.ShowToolbar ? "Hide" : "Show" ) + " Toolbar";
         }
 
         /// <summary>

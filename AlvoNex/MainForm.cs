@@ -15,7 +15,7 @@ namespace AlvoNex
     {
         private const int WS_EX_NOACTIVATE = 0x08000000;
         private const int WS_EX_LAYERED = 0x00080000;
-        private Bitmap btm;
+        private Bitmap iconBitmap;
         private byte imageOpacity = 255;
         private ToolStripProfessionalRenderer render;
 
@@ -63,9 +63,9 @@ namespace AlvoNex
             {
                 Opacity = 1.0;
 
-                if (btm != null)
+                if (iconBitmap != null)
                 {
-                    SetBitmap(btm, opacity);
+                    SetBitmap(iconBitmap, opacity);
                 }
             }
             else
@@ -80,20 +80,20 @@ namespace AlvoNex
 
             if (!MenuController.Configuration.UseHighContrastIcon)
             {
-                btm = Resources.hw_icon_mo;
+                iconBitmap = Resources.hw_icon_mo;
             }
             else
             {
-                btm = Resources.hypersphere_6_highviz;
+                iconBitmap = Resources.hypersphere_6_highviz;
             }
             mnuMain.ShowImageMargin = false;
             mnuMain.Items.AddRange(MenuController.GetMenu(text).OfType<ToolStripItem>().ToArray());
 
             // Taken off first, so each Show leaves one subscription of each.
-            MenuController.BringToTopNeeded -= MenuBuilder_BringToTopNeeded;
-            MenuController.HideFormNeeded -= MenuBuilder_HideFormNeeded;
-            MenuController.BringToTopNeeded += MenuBuilder_BringToTopNeeded;
-            MenuController.HideFormNeeded += MenuBuilder_HideFormNeeded;
+            MenuController.BringToTopNeeded -= MenuController_BringToTopNeeded;
+            MenuController.HideFormNeeded -= MenuController_HideFormNeeded;
+            MenuController.BringToTopNeeded += MenuController_BringToTopNeeded;
+            MenuController.HideFormNeeded += MenuController_HideFormNeeded;
 
             tmrShow.Stop();
             Location = new Point(x, y);
@@ -107,8 +107,8 @@ namespace AlvoNex
                 tmrShow.Start();
                 
                 base.Show();
-                Width = btm.Width;
-                Height = btm.Height;
+                Width = iconBitmap.Width;
+                Height = iconBitmap.Height;
             }
             else
             {
@@ -243,12 +243,12 @@ namespace AlvoNex
         }
 
 
-        private void MenuBuilder_HideFormNeeded()
+        private void MenuController_HideFormNeeded()
         {
             Hide(true);
         }
 
-        private void MenuBuilder_BringToTopNeeded()
+        private void MenuController_BringToTopNeeded()
         {
             TopMost = true;
             Invalidate();

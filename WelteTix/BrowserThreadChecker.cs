@@ -93,29 +93,29 @@ namespace WelteTix
 
 		public void Run()
 		{
-			IntPtr m_BrowserPtr = IntPtr.Zero;
+			IntPtr browserHandle = IntPtr.Zero;
 			string browser = frmMiniBrowser.getDefaultBrowser();
 
 			// Launches the URL first so the default browser's window exists to be looked up.
 			frmMiniBrowser.StartBrowser(_dest);
-			m_BrowserPtr = frmMiniBrowser.GetBrowserHWND(browser);
+			browserHandle = frmMiniBrowser.GetBrowserHWND(browser);
 
 			// SW_NONE means show normally (1) and move to the given rectangle instead of
 			// minimizing or maximizing.
 			if (_command == SW_NONE)
 			{
-				if (m_BrowserPtr != IntPtr.Zero)
+				if (browserHandle != IntPtr.Zero)
 				{
-					ShowWindow(m_BrowserPtr, 1);
-					MoveWindow(m_BrowserPtr, _X, _Y, _Width, _Height, true);
-					UpdateWindow(m_BrowserPtr);
+					ShowWindow(browserHandle, 1);
+					MoveWindow(browserHandle, _X, _Y, _Width, _Height, true);
+					UpdateWindow(browserHandle);
 				}
 			}
 			else
 			{
-				if (m_BrowserPtr != IntPtr.Zero)
+				if (browserHandle != IntPtr.Zero)
 				{
-					ShowWindow(m_BrowserPtr, _command);
+					ShowWindow(browserHandle, _command);
 				}
 			}
 		}

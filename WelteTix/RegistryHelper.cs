@@ -19,9 +19,9 @@ namespace WelteTix
                 // The value is written under HKLM, so opening the key for writing needs
                 // administrator rights; without them an exception is raised and ends up in the
                 // catch below.
-                using (RegistryKey _registry = Registry.LocalMachine.OpenSubKey(_startupPath, true))
+                using (RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(_startupPath, true))
                 {
-                    if (_registry == null)
+                    if (registryKey == null)
                     {
                         System.Windows.MessageBox.Show("Windows Startup registry path was not found.", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
 
@@ -32,13 +32,13 @@ namespace WelteTix
                     {
                         // The path is quoted so that Windows starts it correctly even when the path
                         // contains spaces.
-                        _registry.SetValue(_registryApplicationKey, "\""+applicationPath+"\"", RegistryValueKind.String);
+                        registryKey.SetValue(_registryApplicationKey, "\""+applicationPath+"\"", RegistryValueKind.String);
                     }
                     else
                     {
                         // DeleteValue throws if the value is absent, so turning off autostart when it
                         // was never set shows an error and returns false.
-                        _registry.DeleteValue(_registryApplicationKey);
+                        registryKey.DeleteValue(_registryApplicationKey);
                     }
 
                     return true;

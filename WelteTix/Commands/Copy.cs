@@ -38,10 +38,10 @@ namespace WelteTix.Commands
                     // starting that file opens it in the program associated with .txt.
                     p.FileName = TmpFiles.GetTempFileName(MenuController.CurrentWindowTitle + ".txt", value);
                     
-                    using (Process Log = new Process())
+                    using (Process process = new Process())
                     {
-                        Log.StartInfo = p;
-                        Log.Start();
+                        process.StartInfo = p;
+                        process.Start();
                     }
                 }
 

@@ -42,12 +42,12 @@ namespace WelteTix.Commands
                 }
                 // After both Replace calls only the href value remains, starting with /q. It is
                 // appended to the CSV address.
-                string hypepadUrl = match.Value.Replace("a href=\"", "");
-                hypepadUrl = hypepadUrl.Replace("\">View Quotes for All Above Symbols", ""); 
+                string quotesPath = match.Value.Replace("a href=\"", "");
+                quotesPath = quotesPath.Replace("\">View Quotes for All Above Symbols", ""); 
                 urlParameters = new Dictionary<string, string>();
                 urlParameters.Add("f", "snl1");
                 urlParameters.Add("e", ".csv");
-                using (TextReader reader = requestHelper.SendRequest("http://download.finance.yahoo.com/d/quotes.csv" + hypepadUrl, urlParameters))
+                using (TextReader reader = requestHelper.SendRequest("http://download.finance.yahoo.com/d/quotes.csv" + quotesPath, urlParameters))
                 {
                     body = reader.ReadToEnd();
                 }
@@ -76,13 +76,13 @@ namespace WelteTix.Commands
         /// </summary>
         private void ReadData(Match m, ref List<ToolStripMenuItem> menu)
         {
-            Match nextAppmentRegistrationRegex = m.NextMatch();
-            if (nextAppmentRegistrationRegex == null || nextAppmentRegistrationRegex.Success == false)
+            Match nextMatch = m.NextMatch();
+            if (nextMatch == null || nextMatch.Success == false)
             {
                 return;
             }
-            menu.Add((ToolStripMenuItem)GetItem(nextAppmentRegistrationRegex.Value));
-            ReadData(nextAppmentRegistrationRegex, ref menu);
+            menu.Add((ToolStripMenuItem)GetItem(nextMatch.Value));
+            ReadData(nextMatch, ref menu);
         }
 
         /// <summary>

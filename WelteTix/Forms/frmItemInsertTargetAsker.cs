@@ -109,10 +109,10 @@ namespace WelteTix.Forms
         public frmItemInsertTargetAsker()
         {
             InitializeComponent();
-            this.Paint += new PaintEventHandler(frmShowText_Paint);
+            this.Paint += new PaintEventHandler(frmItemInsertTargetAsker_Paint);
         }
 
-        void frmShowText_Paint(object sender, PaintEventArgs e)
+        void frmItemInsertTargetAsker_Paint(object sender, PaintEventArgs e)
         {
             Graphics g = e.Graphics;
 

@@ -33,8 +33,8 @@ namespace WelteTix.Commands.Convert
                         ConvertCommandAttribute conAttr = attr as ConvertCommandAttribute;
                         if (conAttr != null)
                         {
-                            Type _interface1 = t.GetInterface("IConvertCommand");
-                            if (_interface1 != null)
+                            Type convertInterface = t.GetInterface("IConvertCommand");
+                            if (convertInterface != null)
                             {
                                 IConvertCommand srv = Activator.CreateInstance(t) as IConvertCommand;
 
@@ -75,17 +75,17 @@ namespace WelteTix.Commands.Convert
 
         private CommandItem CreateMenu(IConvertCommand command, ConvertCommandAttribute c, CommandItem parent)
         {
-            CommandItem section1 = new CommandItem();
+            CommandItem section = new CommandItem();
 
-            section1.Command_function = (String.CompareOrdinal(c.Command,"ConvertDefault") == 0) ? "ConvertDefault" : "ConvertItem";
-            section1.Label = c.Name;
-            section1.Show_default = true;
-            section1.Parent = parent;
-            section1.Condition = parent.Condition;
+            section.Command_function = (String.CompareOrdinal(c.Command,"ConvertDefault") == 0) ? "ConvertDefault" : "ConvertItem";
+            section.Label = c.Name;
+            section.Show_default = true;
+            section.Parent = parent;
+            section.Condition = parent.Condition;
 
-            AddSubItems(command, ref section1, c, null);
+            AddSubItems(command, ref section, c, null);
 
-            return section1;
+            return section;
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace WelteTix.Commands.Share
             }
 
 
-            IMellanixCommand hCmd = null;
+            IMellanixCommand command = null;
             string app = string.Empty;
 
             if (command_params != null && command_params.TryGetValue("app",out app))
@@ -50,17 +50,17 @@ namespace WelteTix.Commands.Share
                 switch (app)
                 {
                     case "twitter":
-                        hCmd = new TwitterCommand(pt);
+                        command = new TwitterCommand(pt);
                         break;
                     case "facebook":
-                        hCmd = new FacebookCommand();
+                        command = new FacebookCommand();
                         break;
                     default:
                         break;
                 }               
             }     
             
-            return hCmd;
+            return command;
         }
     }
 }

@@ -142,13 +142,13 @@ namespace WelteTix.Commands.Share
                     oAuthTwitter.TokenSecret = MenuController.Configuration.TwitterTokenSecret;
                     DoPost();
                 }
-                catch (System.Net.WebException windowsException)
+                catch (System.Net.WebException webException)
                 {
                     // A 403 with a response is taken as a refusal of this message, not as bad
                     // credentials, so the saved tokens are kept.
-                    if (windowsException.Response != null && windowsException.Message.Contains("(403)"))
+                    if (webException.Response != null && webException.Message.Contains("(403)"))
                     {
-                        windowsException.Response.Close();
+                        webException.Response.Close();
                         System.Windows.MessageBox.Show("Posting is forbidden by server. Try to post another message.", "Mellanix");
                         return;
                     }
