@@ -178,11 +178,9 @@ namespace AlteVio
                 _delegate(res);
 
                 var hotKey = new WelteTix.Shortcut.HotKey { Enabled = MenuController.Configuration.ShortcutEnabled, SpecialKey = MenuController.Configuration.ShortcutSpecialKey, LetterKey = MenuController.Configuration.ShortcutLetterKey };
-                var hotKeyTxt = hotKey.Serialize();
-
                 CallBackResult res1 = new CallBackResult();
                 res1.Code = (int)EventCode.UpdateHotKey;
-                res1.Text = hotKeyTxt;
+                res1.Text = hotKey.Serialize();
                 _delegate(res1);
             }
         }

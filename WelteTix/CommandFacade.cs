@@ -150,10 +150,7 @@ namespace WelteTix
 
 			if (command != null)
 			{
-                Object returnValue = command.Execute(value, commandData, valueChanged, mouseHover);
-				command = null;
-
-				return returnValue;
+				return command.Execute(value, commandData, valueChanged, mouseHover);
 			}
 
             return null;		

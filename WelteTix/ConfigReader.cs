@@ -39,9 +39,8 @@ namespace WelteTix
 
         public Configuration LoadConfiguration(string configText)
         {
-            string fileContents = configText;
             JavaScriptSerializer deserializer = new JavaScriptSerializer();
-            Config c = deserializer.Deserialize<Config>(fileContents);
+            Config c = deserializer.Deserialize<Config>(configText);
             BuildConfiguration(c);
 
             config.Googleurls = c.Googleurls;

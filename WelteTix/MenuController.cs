@@ -202,7 +202,6 @@ namespace WelteTix
                     shown.Owner.Items.Remove(shown);
                 }
             }
-            _Menu = new List<object>();
             _Menu = config.Menu.GetMenu();
             return _Menu;
         }

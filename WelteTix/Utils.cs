@@ -218,12 +218,11 @@ namespace WelteTix
                 // Takes the part after the first '-' of the UI culture name: "en-GB" gives "GB",
                 // and a name without '-' such as "en" is used whole.
                 string LocaleDomain = CurrentCulture.Substring(CurrentCulture.IndexOf('-') + 1);
-                String CurrentUrl = LocaleDomain;
 
-                if (MenuController.Configuration.Googleurls.ContainsKey(CurrentUrl))
+                if (MenuController.Configuration.Googleurls.ContainsKey(LocaleDomain))
                 {
                     String CurrentValue = string.Empty;
-                    if (MenuController.Configuration.Googleurls.TryGetValue(CurrentUrl, out CurrentValue))
+                    if (MenuController.Configuration.Googleurls.TryGetValue(LocaleDomain, out CurrentValue))
                     {
 
                         return url.Replace("%googleurl%", CurrentValue);
@@ -243,7 +242,7 @@ namespace WelteTix
                     if (MenuController.Configuration.Googleurls.TryGetValue(MenuController.Configuration.GoogleLocale, out CurrentValue))
                     {
 
-                        return url = url.Replace("%googleurl%", CurrentValue);
+                        return url.Replace("%googleurl%", CurrentValue);
                     }
                 }
                 return url.Replace("%googleurl%", "www.google.com");

@@ -86,15 +86,14 @@ namespace WelteTix.Commands
                 return list;
             }
 
-            string url2 = "http://www.infopanes.example/server/panes/infopanes/{infopaneid}/index.php?{commandParams}";
+            string panelUrl = "http://www.infopanes.example/server/panes/infopanes/{infopaneid}/index.php?{commandParams}";
             // urlparams holds every command parameter except infopane, width and height, e.g.
             // "lang=en&mode=full".
-            url2 = url2.Replace("{commandParams}", urlparams);
+            panelUrl = panelUrl.Replace("{commandParams}", urlparams);
 
             //Replace the place holder {infopaneid} with the actual id
-            url2 = url2.Replace("{infopaneid}", infopane);
+            panelUrl = panelUrl.Replace("{infopaneid}", infopane);
 
-            string url3 = Utils.BuildUrl(url2 , value);
             //The callback result
             CallBackResult cres = new CallBackResult();
 
@@ -103,7 +102,7 @@ namespace WelteTix.Commands
             //The value is not used by the notifier, added for advanced implementations
             cres.Text = value;//The selected text
             cres.Parameters = new Dictionary<string, string>();
-            cres.Parameters.Add("url", url3);
+            cres.Parameters.Add("url", Utils.BuildUrl(panelUrl, value));
             cres.Parameters.Add("width", _width);
             cres.Parameters.Add("height", _height);
 

@@ -155,8 +155,7 @@ namespace WelteTix.Commands
 
         static Type GetGDSearchResultType()
         {
-            Type GDSearchResultType = _GDHelperDLL.GetType("GoogleDesktopHelper.GDSearchResult");
-            return GDSearchResultType;
+            return _GDHelperDLL.GetType("GoogleDesktopHelper.GDSearchResult");
         }
 
         internal static string GetNamePropery(object Result)
@@ -387,7 +386,7 @@ namespace WelteTix.Commands
         public object Execute(string value, CommandItem commandData, bool valueChanged, bool mouseHover)
         {
             // Stops any running search before this one resets the flag and counter.
-            System.Windows.Threading.Dispatcher.CurrentDispatcher.Invoke((StopSearchingDelegate)StopSearching, new object[] { }); ;
+            System.Windows.Threading.Dispatcher.CurrentDispatcher.Invoke((StopSearchingDelegate)StopSearching, new object[] { });
             commandData.CurrentMenuItem.HideSearchFormText();
 
             IsProcessing = true;

@@ -59,7 +59,7 @@ namespace WelteTix.Commands
                     return GetCompanyNotFound();
                 }
                 List<ToolStripMenuItem> menuItem = new List<ToolStripMenuItem>();
-                menuItem.Add((ToolStripMenuItem)GetItem(match.Value));
+                menuItem.Add(GetItem(match.Value));
                 ReadData(match, ref menuItem);
 
                 return menuItem;
@@ -81,7 +81,7 @@ namespace WelteTix.Commands
             {
                 return;
             }
-            menu.Add((ToolStripMenuItem)GetItem(nextMatch.Value));
+            menu.Add(GetItem(nextMatch.Value));
             ReadData(nextMatch, ref menu);
         }
 

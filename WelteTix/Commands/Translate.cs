@@ -117,8 +117,6 @@ namespace WelteTix.Commands
                     result = value;
                 }
 
-                translateTool = null;
-                
                 if (result != null)
                 {
                     CallBackResult res = new CallBackResult();

@@ -76,8 +76,7 @@ namespace WelteTix.RequestHelpers
                 {
                     // The caller owns the reader and the response behind it and must dispose it;
                     // a reply that names no charset is read as UTF-8.
-                    TextReader sr = string.IsNullOrEmpty(resp.CharacterSet) ? new StreamReader(resp.GetResponseStream()) : new StreamReader(resp.GetResponseStream(), Encoding.GetEncoding(resp.CharacterSet));
-                    return sr;
+                    return string.IsNullOrEmpty(resp.CharacterSet) ? new StreamReader(resp.GetResponseStream()) : new StreamReader(resp.GetResponseStream(), Encoding.GetEncoding(resp.CharacterSet));
                 }
 
                 resp.Close();

@@ -15,12 +15,10 @@ namespace WelteTix.Shortcut
         {
             get
             {
-                bool ret;
                 lock (locker)
                 {
-                    ret = _Pressing;
+                    return _Pressing;
                 }
-                return ret;
             }
             set
             {

@@ -42,9 +42,8 @@ namespace WelteTix.Commands.Convert
             string To = "";
             commandData.Command_params.TryGetValue("From", out From);
             commandData.Command_params.TryGetValue("To", out To);
-            string result = string.Empty;
             double weight = _UnitsRatio[From + To];
-            result = (double.Parse(value) * weight).ToString() + " " + To;
+            string result = (double.Parse(value) * weight).ToString() + " " + To;
             // Hover returns ShowMinuteTooltip, a changed value returns a plain string, and
             // otherwise UpdateSubMenuTitles returns the result in brackets, for example
             // " (1 Quarts)" for 2 Pints to Quarts.

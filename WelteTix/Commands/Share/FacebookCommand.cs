@@ -229,10 +229,9 @@ namespace WelteTix.Commands.Share
             hashInput.Append(facebookSecret);
 
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
-            byte[] data = System.Text.Encoding.ASCII.GetBytes(hashInput.ToString());
             // The hash is taken over the UTF-8 bytes, so non-ASCII text in the comment is signed
             // as it is sent.
-            data = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(hashInput.ToString()));
+            byte[] data = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(hashInput.ToString()));
             StringBuilder returnValue = new StringBuilder();
             for (int i = 0; i < data.Length; i++)
             {

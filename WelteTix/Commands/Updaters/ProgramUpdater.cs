@@ -57,9 +57,8 @@ namespace WelteTix.Commands.Updaters
             string versionValue = DownloadVersionValue();
             if (!string.IsNullOrEmpty(versionValue))
             {
-                string actualVersion = Base.PROGRAM_VERSION;
                 Version remoteVersion = new Version(versionValue);
-                Version localVersion = new Version(actualVersion);
+                Version localVersion = new Version(Base.PROGRAM_VERSION);
                 if (remoteVersion > localVersion)
                 {
                     
@@ -79,8 +78,7 @@ namespace WelteTix.Commands.Updaters
             {
                 if (stream != null)
                 {
-                    string value = stream.ReadToEnd();
-                    return value;
+                    return stream.ReadToEnd();
                 }
             }
             return string.Empty;

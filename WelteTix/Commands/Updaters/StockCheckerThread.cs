@@ -42,10 +42,7 @@ namespace WelteTix.Commands.Updaters
         {
             using (TextReader reader = stream)
             {
-
-                string value = reader.ReadToEnd();
-                bool val = value == "1";
-                return val;
+                return reader.ReadToEnd() == "1";
             }  
         }
     }
