@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,9 +12,25 @@ using WelteTix.Menu;
 using WelteTix.Settings;
 using WelteTix.Shortcut;
 using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("AlteVio.Tests.StartLast", "AlteVio.Tests")]
 
 namespace AlteVio.Tests
 {
+    /// <summary>
+    /// Runs the start's tests after all others: their controller keeps a UI thread of its own, and
+    /// while two threads read Mono's X events, a window of the other thread can wait forever for
+    /// an event that the first one took.
+    /// </summary>
+    public class StartLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName.EndsWith("." + nameof(StartTests)));
+        }
+    }
+
     /// <summary>
     /// The start as Main joins it: one controller on a UI thread of its own. config.hw goes to a
     /// new data folder (Mono's XDG_DATA_HOME).
