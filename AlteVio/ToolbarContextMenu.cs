@@ -178,10 +178,10 @@ namespace AlteVio
                 _delegate(res);
 
                 var hotKey = new WelteTix.Shortcut.HotKey { Enabled = MenuController.Configuration.ShortcutEnabled, SpecialKey = MenuController.Configuration.ShortcutSpecialKey, LetterKey = MenuController.Configuration.ShortcutLetterKey };
-                CallBackResult res1 = new CallBackResult();
-                res1.Code = (int)EventCode.UpdateHotKey;
-                res1.Text = hotKey.Serialize();
-                _delegate(res1);
+                CallBackResult hotKeyResult = new CallBackResult();
+                hotKeyResult.Code = (int)EventCode.UpdateHotKey;
+                hotKeyResult.Text = hotKey.Serialize();
+                _delegate(hotKeyResult);
             }
         }
 

@@ -235,13 +235,13 @@ namespace WelteTix.Commands
                     {
                         DirectoryInfo[] DirsInfo = DirInfo.GetDirectories("*", SearchOption.TopDirectoryOnly);
 
-                        foreach (DirectoryInfo DirInfoo in DirsInfo)
+                        foreach (DirectoryInfo SubDirInfo in DirsInfo)
                         {
                             if (!IsProcessing)
                                 break;
                             try
                             {
-                                SearchInFolder(DirInfoo.FullName, Pattern, commandData);
+                                SearchInFolder(SubDirInfo.FullName, Pattern, commandData);
                             }
                             catch (Exception)
                             { }
